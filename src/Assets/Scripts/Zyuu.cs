@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Zyuu : MonoBehaviour {
+
+	public Zyuu()
+    {
+
+    }
+
+	void OnAnimationFinish()
+    {
+        Destroy(gameObject);
+    }
+	
+}
