@@ -1,0 +1,121 @@
+// Unityエンジンの代わり（本物のUnityではない）：シーンの読み込み、フレーム、メッセージ
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	public static class Engine
+	{
+		/// <summary>
+		/// シーンにあるGameObject（子も入る、プレハブは入らない）
+		/// </summary>
+		public static List<GameObject> objects = new List<GameObject>();
+
+		/// <summary>
+		/// 名前ごとのシーンの組み立て
+		/// </summary>
+		public static Dictionary<string, System.Action> scenes = new Dictionary<string, System.Action>();
+
+		internal static List<Object> destroyed = new List<Object>();
+		static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
+
+		/// <summary>
+		/// シーンを空にして組み立て直す
+		/// </summary>
+		public static void Load(string name)
+		{
+			objects.Clear();
+			destroyed.Clear();
+			started.Clear();
+			scenes[name]();
+		}
+
+		/// <summary>
+		/// シーンから外してプレハブにする
+		/// </summary>
+		public static GameObject Prefab(GameObject prefab)
+		{
+			Remove(prefab);
+			return prefab;
+		}
+
+		/// <summary>
+		/// 1フレーム：Start、Update、アニメーションの終わり、Destroy
+		/// </summary>
+		public static void Frame()
+		{
+			var behaviours = Components<MonoBehaviour>().Where(b => b.enabled).ToList();
+			foreach (var behaviour in behaviours)
+			{
+				if (started.Add(behaviour))
+				{
+					Call(behaviour, "Start", null);
+				}
+			}
+			foreach (var behaviour in behaviours)
+			{
+				Call(behaviour, "Update", null);
+			}
+			foreach (var animator in Components<Animator>().Where(a => a.enabled))
+			{
+				animator.time += Time.deltaTime;
+				if (animator.time >= animator.clipLength && animator.time - Time.deltaTime < animator.clipLength)
+				{
+					Send(animator.gameObject, animator.endEvent, null);
+				}
+			}
+			foreach (var obj in destroyed)
+			{
+				if (obj is GameObject gameObject)
+				{
+					Remove(gameObject);
+					gameObject.transform.parentTransform?.children.Remove(gameObject.transform);
+				}
+				else
+				{
+					((Component)obj).gameObject.components.Remove((Component)obj);
+				}
+			}
+			destroyed.Clear();
+		}
+
+		static List<T> Components<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
+
+		static void Remove(GameObject gameObject)
+		{
+			objects.Remove(gameObject);
+			foreach (var child in gameObject.transform.children)
+			{
+				Remove(child.gameObject);
+			}
+		}
+
+		/// <summary>
+		/// メッセージを名前でGameObjectのスクリプトすべてに送る
+		/// </summary>
+		static void Send(GameObject target, string message, object argument)
+		{
+			foreach (var behaviour in target.components.OfType<MonoBehaviour>().ToList())
+			{
+				Call(behaviour, message, argument);
+			}
+		}
+
+		/// <summary>
+		/// Unityと同じく、例外は表示してフレームを続ける
+		/// </summary>
+		static void Call(MonoBehaviour behaviour, string message, object argument)
+		{
+			var method = behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			try
+			{
+				method?.Invoke(behaviour, method.GetParameters().Length == 0 ? null : new[] { argument });
+			}
+			catch (TargetInvocationException e)
+			{
+				System.Console.WriteLine(e.InnerException);
+			}
+		}
+	}
+}
