@@ -107,9 +107,83 @@ public class JobTests
 	}
 
 	[Fact]
+	public void ASlashAcrossTheEnemyCutsItIntoFallingPieces()
+	{
+		Run(Touch("down", 7.5f, -1.6f), Touch("move", 7.5f, 1.6f), "wait 4", "up", "wait 4");
+		Assert.Empty(Active("Enemy(Clone)"));
+		var pieces = Active("Enemy(Clone) piece");
+		Assert.Equal(2, pieces.Count);
+		Assert.All(pieces, piece => Assert.Null(piece.GetComponent<PolygonCollider2D>()));
+		Assert.All(pieces, piece => Assert.Null(piece.GetComponent<SlicedSprite>()));
+		float y = pieces[0].transform.position.y;
+		Run("wait 2");
+		Assert.True(pieces[0].transform.position.y < y);
+	}
+
+	[Fact]
+	public void ASingleSlashHitCutsNothing()
+	{
+		//斬撃が一つだけなので長さのない線になる
+		Run(Touch("down", 7.5f, 0), Touch("move", 7.5f, 0.5f), "up", "wait 5");
+		Assert.Empty(Active("Enemy(Clone) piece"));
+		var enemy = Assert.Single(Active("Enemy(Clone)"));
+		float x = enemy.transform.position.x;
+		Run("wait 1");
+		Assert.Equal(x - 0.05f, enemy.transform.position.x, 3);
+	}
+
+	[Fact]
+	public void AnEnemyReachingThePlayerCostsAHeartAndThePlayerBlinks()
+	{
+		var player = GameObject.Find("Player").GetComponent<SpriteRenderer>();
+		Run("wait 262");
+		Assert.Empty(Active("Enemy(Clone)"));
+		Assert.Equal(new[] { true, true, false }, Engine.objects.Where(g => g.name.StartsWith("Heart")).Select(g => g.activeSelf));
+		Run("wait 8");
+		Assert.Equal(Color.red, player.color);
+		Run("wait 30");
+		Assert.Equal(Color.white, player.color);
+	}
+
+	[Fact]
+	public void TheLastHeartEndsTheGame()
+	{
+		var player = GameObject.Find("Player");
+		player.GetComponent<Player>().playerHP = 1;
+		//点滅の終わった後も消えたまま
+		Run("wait 300");
+		Assert.Equal("GameOver", GameObject.Find("DebugText").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(Color.clear, player.GetComponent<SpriteRenderer>().color);
+	}
+
+	[Fact]
+	public void ThePlayerOnTheBackGroundBringsInTheNext()
+	{
+		//最初のフレームで、プレイヤーの立つ背景の21右に次の背景
+		Assert.Null(GameObject.Find("BackGround").GetComponent<BoxCollider2D>());
+		Near(21, 0, GameObject.Find("BackGround2(Clone)").transform.position);
+		GameObject.Find("Player").transform.position = new Vector3(21, 0, 0);
+		Run("wait 1");
+		Assert.Null(GameObject.Find("BackGround"));
+		Near(42, 0, GameObject.Find("BackGround1(Clone)").transform.position);
+	}
+
+	[Fact]
+	public void ThePlayerOnTheChangeRangeBringsInTheNextGround()
+	{
+		Assert.Null(GameObject.Find("Ground"));
+		Near(13, -1, GameObject.Find("Ground2(Clone)").transform.position);
+		//次の下地のChangeRangeもマネージャーにつながっている
+		GameObject.Find("Player").transform.position = new Vector3(13, 0, 0);
+		Run("wait 1");
+		Assert.Null(GameObject.Find("Ground2(Clone)"));
+		Near(26, -1, GameObject.Find("Ground1(Clone)").transform.position);
+	}
+
+	[Fact]
 	public void RestartLoadsTheSceneAfresh()
 	{
-		Run(Touch("down", 0, 0), Touch("move", 0, 1), "wait 30", "up", "restart");
+		Run(Touch("down", 0, 0), Touch("move", 0, 1), "wait 270", "up", "restart");
 		Assert.DoesNotContain(Engine.objects, g => g.name == "Line(Clone)");
 		Near(8, 0, Assert.Single(Active("Enemy(Clone)")).transform.position);
 		Assert.Equal(3, Engine.objects.Count(g => g.name.StartsWith("Heart") && g.activeSelf));

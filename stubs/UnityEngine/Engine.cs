@@ -1,4 +1,4 @@
-// Unityエンジンの代わり（本物のUnityではない）：シーンの読み込み、フレーム、メッセージ
+// Unityエンジンの代わり（本物のUnityではない）：シーンの読み込み、フレーム、2D物理、メッセージ
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -19,6 +19,7 @@ namespace UnityEngine
 
 		internal static List<Object> destroyed = new List<Object>();
 		static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
+		static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
 		/// <summary>
 		/// シーンを空にして組み立て直す
@@ -28,6 +29,7 @@ namespace UnityEngine
 			objects.Clear();
 			destroyed.Clear();
 			started.Clear();
+			contacts.Clear();
 			scenes[name]();
 		}
 
@@ -41,7 +43,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// 1フレーム：Start、Update、アニメーションの終わり、Destroy
+		/// 1フレーム：Start、Update、物理、アニメーションの終わり、Destroy
 		/// </summary>
 		public static void Frame()
 		{
@@ -57,6 +59,7 @@ namespace UnityEngine
 			{
 				Call(behaviour, "Update", null);
 			}
+			Physics();
 			foreach (var animator in Components<Animator>().Where(a => a.enabled))
 			{
 				animator.time += Time.deltaTime;
@@ -78,6 +81,43 @@ namespace UnityEngine
 				}
 			}
 			destroyed.Clear();
+		}
+
+		/// <summary>
+		/// 重力で落とし、重なり始めたコライダーの両方にメッセージを送る
+		/// </summary>
+		static void Physics()
+		{
+			foreach (var body in Components<Rigidbody2D>())
+			{
+				body.fallSpeed += 9.81f * body.gravityScale * Time.deltaTime;
+				body.transform.position -= new Vector3(0, body.fallSpeed * Time.deltaTime, 0);
+			}
+			var colliders = Components<Collider2D>().Where(c => c.enabled).ToList();
+			var bounds = colliders.Select(c => c.Bounds()).ToList();
+			var touching = new HashSet<(Collider2D, Collider2D)>();
+			for (int i = 0; i < colliders.Count; i++)
+			{
+				for (int j = i + 1; j < colliders.Count; j++)
+				{
+					Collider2D a = colliders[i], b = colliders[j];
+					if (bounds[i].min.x >= bounds[j].max.x || bounds[j].min.x >= bounds[i].max.x || bounds[i].min.y >= bounds[j].max.y || bounds[j].min.y >= bounds[i].max.y || !touching.Add((a, b)) || contacts.Contains((a, b)) || contacts.Contains((b, a)))
+					{
+						continue;
+					}
+					if (a.isTrigger || b.isTrigger)
+					{
+						Send(a.gameObject, "OnTriggerEnter2D", b);
+						Send(b.gameObject, "OnTriggerEnter2D", a);
+					}
+					else
+					{
+						Send(a.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = b.gameObject });
+						Send(b.gameObject, "OnCollisionEnter2D", new Collision2D { gameObject = a.gameObject });
+					}
+				}
+			}
+			contacts = touching;
 		}
 
 		static List<T> Components<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();

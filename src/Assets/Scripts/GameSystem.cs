@@ -56,6 +56,8 @@ public class GameSystem : MonoBehaviour
 	{
 		debugText.text = "GameOver";
 		player.GetComponent<SpriteRenderer>().color = Color.clear;
+		//点滅で白に戻らないようにプレイヤーを止める
+		player.enabled = false;
 	}
 
 	/// <summary>
