@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 //エンジンの代わりはシーンを一つしか持たないので、順に試す
@@ -113,6 +114,8 @@ public class JobTests
 		Assert.Empty(Active("Enemy(Clone)"));
 		var pieces = Active("Enemy(Clone) piece");
 		Assert.Equal(2, pieces.Count);
+		//切られた敵も残りから外れる
+		Assert.Equal("10", GameObject.Find("EnemyCountText").GetComponent<Text>().text);
 		Assert.All(pieces, piece => Assert.Null(piece.GetComponent<PolygonCollider2D>()));
 		Assert.All(pieces, piece => Assert.Null(piece.GetComponent<SlicedSprite>()));
 		float y = pieces[0].transform.position.y;
@@ -136,8 +139,9 @@ public class JobTests
 	public void AnEnemyReachingThePlayerCostsAHeartAndThePlayerBlinks()
 	{
 		var player = GameObject.Find("Player").GetComponent<SpriteRenderer>();
+		var enemy = Assert.Single(Active("Enemy(Clone)"));
 		Run("wait 262");
-		Assert.Empty(Active("Enemy(Clone)"));
+		Assert.DoesNotContain(enemy, Engine.objects);
 		Assert.Equal(new[] { true, true, false }, Engine.objects.Where(g => g.name.StartsWith("Heart")).Select(g => g.activeSelf));
 		Run("wait 8");
 		Assert.Equal(Color.red, player.color);
@@ -152,7 +156,7 @@ public class JobTests
 		player.GetComponent<Player>().playerHP = 1;
 		//点滅の終わった後も消えたまま
 		Run("wait 300");
-		Assert.Equal("GameOver", GameObject.Find("DebugText").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("GameOver", GameObject.Find("DebugText").GetComponent<Text>().text);
 		Assert.Equal(Color.clear, player.GetComponent<SpriteRenderer>().color);
 	}
 
@@ -178,6 +182,31 @@ public class JobTests
 		Run("wait 1");
 		Assert.Null(GameObject.Find("Ground2(Clone)"));
 		Near(26, -1, GameObject.Find("Ground1(Clone)").transform.position);
+	}
+
+	[Fact]
+	public void EnemiesComeInAWaveAndItsEndIsGameOver()
+	{
+		var count = GameObject.Find("EnemyCountText").GetComponent<Text>();
+		var debugText = GameObject.Find("DebugText").GetComponent<Text>();
+		Assert.Equal("11", count.text);
+		//4秒ごとに一体
+		Run("wait 235");
+		Assert.Single(Active("Enemy(Clone)"));
+		Run("wait 10");
+		Assert.Equal(2, Active("Enemy(Clone)").Count);
+		Assert.Equal("11", count.text);
+		Run("wait 30");
+		Assert.Equal("10", count.text);
+		//3回目の当たりでもGameOverになるので、最後の一体の前に消しておく
+		Run("wait 2345");
+		Assert.Equal("1", count.text);
+		debugText.text = "";
+		Run("wait 20");
+		Assert.Equal("", debugText.text);
+		Run("wait 40");
+		Assert.Equal("0", count.text);
+		Assert.Equal("GameOver", debugText.text);
 	}
 
 	[Fact]

@@ -69,6 +69,8 @@ public class Enemy : MonoBehaviour
 				isHit = false;
 				foreach (SpriteSlicer2DSliceInfo info in spriteSlicer2Ds)
 				{
+					//切られたのでリストから外す
+					EnemyManager.I.CheckEnemyList(this);
 					foreach (GameObject ob in info.ChildObjects)
 					{
 						ob.GetComponent<Rigidbody2D>().gravityScale = 1;

@@ -51,12 +51,21 @@ public class EnemyManager : MonoBehaviour {
 		totalTime = 0;
 		generationCount = 10;
 		enemy.Add(Instantiate(enemyPrefab));
+		enemyCountText.text = (generationCount + enemy.Count).ToString();
 	}
 	
 	
 	void Update ()
     {
-		
+		//生成する時間が来たら、最大数に達するまで敵を増やす
+		totalTime += Time.deltaTime;
+		if (totalTime >= enemyGenerationTime && generationCount > 0)
+		{
+			totalTime = 0;
+			generationCount--;
+			enemy.Add(Instantiate(enemyPrefab));
+			enemyCountText.text = (generationCount + enemy.Count).ToString();
+		}
 	}
 
 	//--------------------------------自作関数--------------------------------//
@@ -74,6 +83,7 @@ public class EnemyManager : MonoBehaviour {
 			if (deleteEnemy == enemy[i])
 			{
 				enemy.Remove(enemy[i]);
+				enemyCountText.text = (generationCount + enemy.Count).ToString();
 				//もし、最大生成数分通り過ぎており、もう戦うべき敵がいないならGameOver確定なのでいろいろ変更 この時点ではenmyからリスト上から除外されているはず
 
 				if (generationCount == 0 && enemy.Count == 0)
