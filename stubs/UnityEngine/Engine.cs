@@ -101,7 +101,13 @@ namespace UnityEngine
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					Collider2D a = colliders[i], b = colliders[j];
-					if (bounds[i].min.x >= bounds[j].max.x || bounds[j].min.x >= bounds[i].max.x || bounds[i].min.y >= bounds[j].max.y || bounds[j].min.y >= bounds[i].max.y || !touching.Add((a, b)) || contacts.Contains((a, b)) || contacts.Contains((b, a)))
+					if (bounds[i].min.x >= bounds[j].max.x || bounds[j].min.x >= bounds[i].max.x || bounds[i].min.y >= bounds[j].max.y || bounds[j].min.y >= bounds[i].max.y)
+					{
+						continue;
+					}
+					//シーンの順は変わらないので、組はいつも(a, b)の順
+					touching.Add((a, b));
+					if (contacts.Contains((a, b)))
 					{
 						continue;
 					}
