@@ -38,7 +38,7 @@ public class GroundManager1 : MonoBehaviour {
     public void ChangeUnderGround(GameObject ob)
     {
         nowUnderGroundCount++;
-        nowUnderGround = Instantiate(UnderGroundPrefab[nowUnderGroundCount], this.transform);
+        nowUnderGround = Instantiate(UnderGroundPrefab[nowUnderGroundCount % UnderGroundPrefab.Count], this.transform);
         nowUnderGround.transform.position = ob.transform.position + new Vector3(UnderGroundInterVal, 0, 0);
         Destroy(ob);
 
