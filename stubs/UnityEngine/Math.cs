@@ -43,6 +43,5 @@ namespace UnityEngine
 		public static float Sqrt(float f) => System.MathF.Sqrt(f);
 		public static float Pow(float f, float p) => System.MathF.Pow(f, p);
 		public static float Atan2(float y, float x) => System.MathF.Atan2(y, x);
-		public static int RoundToInt(float f) => (int)System.MathF.Round(f);
 	}
 }

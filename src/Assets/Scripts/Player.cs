@@ -27,7 +27,7 @@ public class Player : MonoBehaviour
 	void Start ()
 	{
 		//HPの初期化
-		playerHP = Mathf.RoundToInt(MaxHp);
+		playerHP = MaxHp;
 		spriteRenderer = this.gameObject.GetComponent<SpriteRenderer>();
 	}
 
@@ -93,7 +93,7 @@ public class Player : MonoBehaviour
 	/// <returns></returns>
 	public Vector3 ReturnPosition()
     {
-		return gameObject.transform.transform.localPosition;
+		return gameObject.transform.localPosition;
     }
 
 	/// <summary>
@@ -102,7 +102,7 @@ public class Player : MonoBehaviour
 	/// <returns></returns>
 	public float RetuenLocalPositionX()
 	{
-		return gameObject.transform.transform.localPosition.x;
+		return gameObject.transform.localPosition.x;
 	}
 
 	/// <summary>
