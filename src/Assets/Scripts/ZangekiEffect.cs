@@ -48,13 +48,11 @@ public class ZangekiEffect : MonoBehaviour {
 	/// <param name="rotation"></param>
 	public void SetZangeki(Vector3 position,Vector3 rotation,int count)
 	{
-		Vector3 rotation1 = new Vector3(0, 0, 130);
-
 		//位置調整
 		transform.localPosition = position;
 
 		//角度調整
-		transform.eulerAngles = rotation + rotation1;
+		transform.eulerAngles = rotation + new Vector3(0, 0, 130);
 
 		//count5毎にこれを生成するので5で割る
 		setActiveTime = (count / 5) * 0.01f;
