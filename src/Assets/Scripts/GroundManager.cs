@@ -34,7 +34,7 @@ public class GroundManager : MonoBehaviour {
 		
 	}
 
-    public void CangeBackGround(GameObject ob)
+    public void ChangeUnderGround(GameObject ob)
     {
         nowUnderCount++;
         underGround = Instantiate(underGroundPrefab[nowUnderCount%2], transform);

@@ -23,7 +23,7 @@ public class UnderGround : MonoBehaviour {
     {
         if(coll.gameObject.tag == "Player")
         {
-            groundManeger.CangeBackGround(parentGround);
+            groundManeger.ChangeUnderGround(parentGround);
         }
     }
 }
