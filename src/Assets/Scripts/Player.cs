@@ -8,7 +8,8 @@ public class Player : MonoBehaviour
 	//test
 	public int playerHP;
 	private const int MaxHp = 3;
-	private const float moveSpeed = 0.1f;
+	//点滅の間隔
+	private const float blinkInterval = 0.1f;
 	[SerializeField]
 	private List<GameObject> hpList;
 	
@@ -55,15 +56,13 @@ public class Player : MonoBehaviour
 		
 		//感覚的に半分半分がちょうどよかった
 		float effectTime = 0.5f;
-		//点滅の間隔
-		float InterVarTime = moveSpeed;
 
 		//経過時間を足す
 		damageSaveTime += Time.deltaTime;
 		totalTime += Time.deltaTime;
 
 		//スプライトを白と赤に交互に変更 
-		if (damageSaveTime > InterVarTime)
+		if (damageSaveTime > blinkInterval)
 		{
 			if (spriteRenderer.color == Color.white)
 			{
