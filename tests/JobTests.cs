@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// JOBS.mdの仕事を、プログラムと同じくシーン「prototype」とコマンドで試す
+/// ゲームの動きを、プログラムと同じくシーン「prototype」とコマンドで試す
 /// </summary>
 public class JobTests
 {
